@@ -22,7 +22,7 @@ namespace AppObjectsAndFunctions
 
         private frmImageWarper imageWarperForm;
         private byte imageWarperMode;
-        private short imageWarperInitialRadius;
+        private short imageWarperInitialRadius = 30;
         private bool enableUndoRedo = true;
         private bool isAppRegistered;
 
@@ -271,11 +271,12 @@ namespace AppObjectsAndFunctions
 
         /// <summary>
         /// Opens the warper form over the control with the current picture, or with the picture
-        /// as loaded when fromCopyOfImageSource is true.
+        /// as loaded when fromCopyOfImageSource is true (a picture that was not loaded from the
+        /// resources has no such copy and starts from the current one).
         /// </summary>
         public void ShowImageWrapperWindowsForm(bool fromCopyOfImageSource)
         {
-            ImageSource source = fromCopyOfImageSource ? CopyOfImageSource : Image1.Source;
+            ImageSource source = fromCopyOfImageSource && CopyOfImageSource != null ? CopyOfImageSource : Image1.Source;
             imageWarperForm = new frmImageWarper(new AppBitmapOperations().GetBitmapFromImageSource(source), this);
             imageWarperForm.Warper.Mode = imageWarperMode;
             imageWarperForm.Warper.Radius = imageWarperInitialRadius;

@@ -59,6 +59,16 @@ namespace ImageWarperManaged.Tests
         }
 
         [Fact]
+        public void TranslateAtTheEdgeClampsSamplesToIt()
+        {
+            AppImageWarper warper = new AppImageWarper(Picture((x, y) => x == 0), Size, Size);
+            warper.Radius = R;
+            warper.Warp(0, 0, 10, 10);
+            Assert.Equal(Black, At(warper, 2, 0));
+            Assert.Equal(Black, At(warper, 2, 2));
+        }
+
+        [Fact]
         public void GrowEnlargesCentralDotAndKeepsOutside()
         {
             int[] before = Picture((x, y) => Math.Abs(x - C) <= 2 && Math.Abs(y - C) <= 2);
