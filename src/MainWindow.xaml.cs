@@ -1044,7 +1044,7 @@ namespace ImageWarperManaged
 
             ucDraggableForApps deletedUserControl = (ucDraggableForApps)source;
 
-            List<ucDraggableForApps> allUCsInCanvas = GetListOfUcDraggablesInThisCanvas(this.canvas1);
+            List<ucDraggableForApps> allUCsInCanvas = GetListOfUcDraggablesInThisCanvas(this.canvasTop);
             string sourceGroupGuid = deletedUserControl.ObjectToStoreThirdValue.ToString();
 
             List<ucDraggableForApps> subListUC = new List<ucDraggableForApps>();
@@ -1163,11 +1163,13 @@ namespace ImageWarperManaged
         /// </summary>
         public void ShowActionLabel(ucDraggableForApps uc, string message, int moveTop, int waitPeriod)
         {
+            bool tookGuard = false;
             try
             {
                 if (enterShowActionLabel == 1)
                 {
                     enterShowActionLabel = 0;
+                    tookGuard = true;
 
                     if (AppCurrentContext.GetInstance().ShowActionLabel)
                     {
@@ -1217,8 +1219,12 @@ namespace ImageWarperManaged
             }
             finally
             {
-                // Also resets the guard after an early exit or a failure.
-                enterShowActionLabel = 1;
+                // Only the call that took the guard frees it, also after a failure; a nested
+                // call that returned at once leaves the running fade's guard in place.
+                if (tookGuard)
+                {
+                    enterShowActionLabel = 1;
+                }
             }
         }
 
@@ -1627,18 +1633,24 @@ namespace ImageWarperManaged
                 this.canvas1.Background = null;
                 this.canvasTop.Background = null;
                 
-                System.Windows.Media.Imaging.BitmapSource bitMap = bitmapOps.GetBitmapSourceBitmapFromVisual(this.canvasTop);
-
-                // The hidden UI is restored before the new control is added, so the render
-                // contains only the images that were already there.
-                AddControlsFromCanvasAfterSaving(savedList);
+                System.Windows.Media.Imaging.BitmapSource bitMap;
+                try
+                {
+                    bitMap = bitmapOps.GetBitmapSourceBitmapFromVisual(this.canvasTop);
+                }
+                finally
+                {
+                    // The hidden UI is restored before the new control is added, so the render
+                    // contains only the images that were already there; also when the render fails.
+                    AddControlsFromCanvasAfterSaving(savedList);
+                }
 
                 if (bitMap != null)
                 {
 
                     guid = System.Guid.NewGuid().ToString();
 
-                    ucDraggableForApps uc = AddNewPointWithThisSpecification(string.Empty, string.Empty, null, null, string.Empty);
+                    ucDraggableForApps uc = AddNewPointWithThisSpecification(string.Empty, guid, null, null, string.Empty);
 
                     uc.ShowHideBorderForImage(!uc.IsImageBorderVisible);
 
