@@ -1629,7 +1629,9 @@ namespace ImageWarperManaged
                 ArrayList savedList = RemoveControlsFromCanvasBeforeSaving();
 
                 // Backgrounds are cleared before rendering, so empty areas of the render carry no
-                // background.
+                // background; they are put back after the render.
+                System.Windows.Media.Brush savedBackground1 = this.canvas1.Background;
+                System.Windows.Media.Brush savedBackgroundTop = this.canvasTop.Background;
                 this.canvas1.Background = null;
                 this.canvasTop.Background = null;
                 
@@ -1643,6 +1645,8 @@ namespace ImageWarperManaged
                     // The hidden UI is restored before the new control is added, so the render
                     // contains only the images that were already there; also when the render fails.
                     AddControlsFromCanvasAfterSaving(savedList);
+                    this.canvas1.Background = savedBackground1;
+                    this.canvasTop.Background = savedBackgroundTop;
                 }
 
                 if (bitMap != null)
