@@ -440,20 +440,20 @@ namespace ImageWarperManaged
             // position along the top strip. It leaves 77 px of margin and adds the 17 px ruler
             // offset. Example: canvas 6050 wide, viewer 965 wide and offset 2542.5 give 50%. With
             // a window 1000 wide, the indicator sits at 50 * 923 / 100 + 17 = 478.5.
-            double x = (horOff * 100) / (canvasWidth - scrollViewer1.Width);
-            double y = (x * (this.ActualWidth - 77));
+            double horPercent = (horOff * 100) / (canvasWidth - scrollViewer1.Width);
+            double horPercentOfStrip = (horPercent * (this.ActualWidth - 77));
 
-            Canvas.SetLeft(imgIndicatorX, (y / 100) + 17);
+            Canvas.SetLeft(imgIndicatorX, (horPercentOfStrip / 100) + 17);
 
-            double horOffTop = scrollViewer1.VerticalOffset;
+            double verOff = scrollViewer1.VerticalOffset;
 
             // Same mapping vertically, with 55 + 22 + 18 px taken off the window height and an 18
             // px offset. Example: canvas 4070 high, viewer 695 high and offset 1687.5 give 50%.
             // With a window 750 high, the indicator sits at 50 * 655 / 100 + 18 = 345.5.
-            double firstx = (horOffTop * 100) / (canvasHeight - scrollViewer1.Height);
-            double firsty = (firstx * (this.ActualHeight - 55 - 22 - 18));
+            double verPercent = (verOff * 100) / (canvasHeight - scrollViewer1.Height);
+            double verPercentOfStrip = (verPercent * (this.ActualHeight - 55 - 22 - 18));
 
-            Canvas.SetTop(imgIndicatorY, (firsty / 100) + 18);
+            Canvas.SetTop(imgIndicatorY, (verPercentOfStrip / 100) + 18);
         }
 
         /// <summary>
@@ -1144,11 +1144,11 @@ namespace ImageWarperManaged
         /// Moving the mouse over a control's picture selects it, so shortcuts apply to the image
         /// under the pointer. An object of another type is ignored.
         /// </summary>
-        public void MouseMovedInPictureBox(Object mouseMovedInThiisUcDraggableForApps)
+        public void MouseMovedInPictureBox(Object mouseMovedInThisUcDraggableForApps)
         {
             try
             {
-                this.lastUcClicked = (ucDraggableForApps)mouseMovedInThiisUcDraggableForApps;
+                this.lastUcClicked = (ucDraggableForApps)mouseMovedInThisUcDraggableForApps;
             }
             catch
             {
@@ -1840,9 +1840,9 @@ namespace ImageWarperManaged
                     {
                         // If the returned path is not an existing folder, nothing is saved and no
                         // message is shown.
-                        string foldePath = winFormsOps.BrowserForFolder(string.Empty);
+                        string folderPath = winFormsOps.BrowserForFolder(string.Empty);
 
-                        if (System.IO.Directory.Exists(foldePath))
+                        if (System.IO.Directory.Exists(folderPath))
                         {
                             // Names start at 1 and skip existing files, and the counter carries
                             // over from one image to the next. Example: with image1.PNG and
@@ -1871,7 +1871,7 @@ namespace ImageWarperManaged
                                     }
 
                                     string actualFile = System.IO.Path.Combine(
-                                        foldePath,
+                                        folderPath,
                                         "image" + counter.ToString() + "." + fileTypeBMPJPGPNG);
 
                                     while (System.IO.File.Exists(actualFile))
@@ -1879,7 +1879,7 @@ namespace ImageWarperManaged
                                         counter++;
 
                                         actualFile = System.IO.Path.Combine(
-                                            foldePath,
+                                            folderPath,
                                                 "image" + counter.ToString() + "." + fileTypeBMPJPGPNG);
                                     }
 
