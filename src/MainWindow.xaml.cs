@@ -39,7 +39,6 @@ namespace ImageWarperManaged
         /// it to 0.
         /// </summary>
         int orderOfPoint = 0;
-        bool tmpBoolShowCoordinates = true;
 
         bool showTextsAtTheTop;
         bool showInitialImagesAtTheTop;
@@ -59,7 +58,6 @@ namespace ImageWarperManaged
         /// Counts undo and redo presses so that the action label appears only on every 40th one.
         /// </summary>
         int showActionLabelCounter;
-        ucDraggableForApps forOnControlMoved;
 
         /// <summary>
         /// Reads the license state and the settings file, sizes the canvas, and can place four
@@ -131,8 +129,7 @@ namespace ImageWarperManaged
                 imageWarperMode = 0;
                 initialRadius = 30;
 
-                string settingsPath = AppDefs.FILES_APPLICATION_SETTINGS_FILE;
-                string filePathSettings = System.IO.Path.Combine(workingFolder, settingsPath);
+                string filePathSettings = System.IO.Path.Combine(workingFolder, AppDefs.FILES_APPLICATION_SETTINGS_FILE);
 
                 if (System.IO.File.Exists(filePathSettings))
                 {
@@ -466,7 +463,7 @@ namespace ImageWarperManaged
             {
                 // Before the first layout pass, ActualWidth and ActualHeight are 0, so the
                 // requested Width and Height are used instead.
-                double width = 1000;
+                double width;
                 if (this.ActualWidth != 0)
                 {
                     width = this.ActualWidth;
@@ -476,7 +473,7 @@ namespace ImageWarperManaged
                     width = this.Width;
                 }
 
-                double height = 750;
+                double height;
                 if (this.ActualHeight != 0)
                 {
                     height = this.ActualHeight;
@@ -1697,8 +1694,7 @@ namespace ImageWarperManaged
                 {
                     if (obj is ucDraggableForApps)
                     {                        
-                        ucDraggableForApps tmpUC = (ucDraggableForApps)obj;
-                        tmpList.Add(tmpUC);
+                        tmpList.Add((ucDraggableForApps)obj);
                     }
                 }
 
